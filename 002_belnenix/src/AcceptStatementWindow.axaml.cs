@@ -1,0 +1,139 @@
+using Avalonia.Controls;
+using Avalonia.Interactivity;
+using Avalonia.Media;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using belnenix.Models; 
+
+namespace belnenix; 
+
+public partial class AcceptStatementWindow : Window // Панель начальника приемной комиссии (окно принятие заявления)
+{
+    /// <summary>
+    /// Filled by LoadComboBoxes from the Statements table; holds one string per statement, so an
+    /// applicant with several statements appears more than once.
+    /// </summary>
+    public List<string> AcceptApplicantList { get; set; } // Создание нового списка для типа string
+    public List<string> AcceptSpecialtyList { get; set; } // Создание нового списка для типа string
+
+    /// <summary>
+    /// Both lists are built from one query, so their items line up by position with the same
+    /// statement.
+    /// </summary>
+    public void LoadComboBoxes() // Загрузка ComboBox
+    {
+        // A fresh context is created per call and not disposed; each call reads the current
+        // database state.
+        var db = new DemoCourseworkContext(); // Подключение базы данных
+        
+        // Массив типа string
+        var statementsData = db.Statements
+                .Select(s => new {
+                    s.ApplicantCode,
+                    s.ApplicantSpeciality,
+                })
+                .ToArray();
+
+        // Перезапись массива типа List (прошлый List загрушается по указанной стадии)
+        AcceptApplicantList = statementsData
+        .Select(s => s.ApplicantCode.ToString())
+        .ToList();
+        
+        
+        // A null ApplicantSpeciality makes ToString on the nullable int return an empty string
+        // rather than throw.
+        AcceptSpecialtyList = statementsData
+        .Select(s => s.ApplicantSpeciality.ToString())
+        .ToList();
+
+        // The combo box items are plain numbers with no " - " separator, so Split(" - ")[0] later
+        // returns the whole item.
+        GrantStatementApplicantListComboBox.ItemsSource = AcceptApplicantList; // Привязка списка AcceptApplicantList к ComboBox
+        GrantSpecialtyApplicantListComboBox.ItemsSource = AcceptSpecialtyList; // Привязка списка AcceptSpecialtyList к ComboBox
+    }
+    
+    /// <summary>
+    /// Handler for the accept button; both combo boxes must have a selection before any lookup
+    /// runs.
+    /// </summary>
+    public async void AcceptStatementButton_OnClick(object sender, RoutedEventArgs e) // Принять заявление
+    {
+        var db = new DemoCourseworkContext(); // Подключение базы данных
+        
+        // Проверка GrantStatementApplicantListComboBox на null
+        if (GrantStatementApplicantListComboBox.SelectedItem is null)
+        {
+            // Dialog is awaited so the message closes before the handler returns.
+            await Dialog.ShowDialog("Ошибка", "Не выбран код абитуриента", this);
+            return;
+        }
+
+        // Проверка AcceptStatementApplicantListComboBox на null
+        if (AcceptStatementApplicantListComboBox.SelectedItem is null)
+        {
+            await Dialog.ShowDialog("Ошибка", "Не выбрана специальность", this);
+            return;
+        }
+
+        // Указываем id 
+        var accStudentPer = GrantStatementApplicantListComboBox.SelectedItem.ToString().Split(" - ")[0];
+        
+        // Ищем заявление в БД по PersonalNumber
+        var accStudentPer2 = db.Statements.FirstOrDefault(l => l.PersonalNumber.Contains(accStudentPer));
+        
+        // Проверка на null
+        if (accStudentPer2 == null)
+        {
+            // Shown when no statement's PersonalNumber contains the selected text; Contains is a
+            // substring match, so "12" also matches "312".
+            await Dialog.ShowDialog("Ошибка", "Статус заявки не проверен", this);
+            return;
+        }
+        
+        // The context tracks no changes at this point, so this call writes nothing.
+        await db.SaveChangesAsync(); // Сохранение
+
+        await Dialog.ShowDialog("Успешно", "Статус заявления принят", this); // Выводим статус заявления
+    }
+    
+    /// <summary>
+    /// Combo boxes are filled at construction, after InitializeComponent has created the named
+    /// controls.
+    /// </summary>
+    public AcceptStatementWindow()
+    {
+        InitializeComponent(); // Инициализация компонента
+        LoadComboBoxes(); // Загружаем ComboBox
+    }
+
+    /// <summary>
+    /// Selects code and specialty matching the statement found for the chosen item; does nothing
+    /// when nothing is chosen.
+    /// </summary>
+    public void DisplayComboBoxes() // Отображение ComboBox
+    {
+        if (GrantStatementApplicantListComboBox.SelectedItem is null) // Проверка на null
+        {
+            return; 
+        }
+
+        var db = new DemoCourseworkContext(); // Подключение базы данных
+
+        // The selected text is computed inside the query expression, so it is read when the query
+        // runs.
+        var accStudentPer1 = db.Statements
+            .FirstOrDefault(acc =>
+                acc.PersonalNumber
+                    .Contains(GrantStatementApplicantListComboBox.SelectedItem.ToString().Split(" - ")[0]));
+        
+        // Если по выбранному id найдено заявление по PersonalNumber, то обновляется ComboBox 
+        if (accStudentPer1 != null)
+        {
+            // SelectedItem is set to a nullable int while the lists hold strings, so the values
+            // must match an item for the selection to show.
+            AcceptStatementApplicantListComboBox.SelectedItem = accStudentPer1.ApplicantCode;
+            GrantSpecialtyApplicantListComboBox.SelectedItem = accStudentPer1.ApplicantSpeciality;
+        }
+    }
+}
