@@ -20,6 +20,8 @@ public partial class ViewApplicantWindow : Window
         InitializeComponent();
         using (var context = new DemoCourseworkContext())
         {
+            // The list is filled here, before the window is shown, so it never opens empty while
+            // rows exist.
             DisplayApplicant();
         }
     }
@@ -30,6 +32,8 @@ public partial class ViewApplicantWindow : Window
     {
         using (var context = new DemoCourseworkContext())
         {
+            // A new context per load means each refresh reads current rows rather than tracked, cached
+            // entities.
             // Projecting into new Applicant objects gives plain copies that stay usable for
             // binding after the context is disposed.
             dataSourceApplicants = context.Applicants
@@ -63,6 +67,8 @@ public partial class ViewApplicantWindow : Window
         var createApplicantWindow = new CreateApplicantWindow();
         // Awaiting the modal dialog makes the reload run only after the add form has closed, so a
         // new applicant appears.
+        // The reload below runs after the dialog closes however it is closed, whether or not
+        // anything was saved.
         await createApplicantWindow.ShowDialog(this);
         DisplayApplicant();
     }

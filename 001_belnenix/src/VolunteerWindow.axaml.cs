@@ -9,9 +9,8 @@ namespace belnenix;
 
 public partial class VolunteerWindow : Window
 {
-    public VolunteerWindow(Employee employee)
+    public VolunteerWindow(Employee employee) : this()
     {
-        InitializeComponent();
         FioTextBlock.Text = employee.Lastname + " " + employee.Firstname + " " + employee.Patronymic;
         RoleTextBlock.Text = employee.Position.Title;
         try

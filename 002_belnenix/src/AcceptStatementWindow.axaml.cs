@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using belnenix.Models; 
 
-namespace belnenix; 
+namespace belnenix.Manager;
 
 public partial class AcceptStatementWindow : Window // Панель начальника приемной комиссии (окно принятие заявления)
 {

@@ -8,7 +8,7 @@ namespace belnenix;
 /// <summary>
 /// Application root; builds the main window once the framework is ready.
 /// </summary>
-public class App : Application // Статусы приложения
+public partial class App : Application // Статусы приложения
 {
     public override void Initialize()
     {
@@ -30,6 +30,7 @@ public class App : Application // Статусы приложения
             desktop.MainWindow = mainWindow;
         }
 
+        // Runs after the main window is assigned.
         base.OnFrameworkInitializationCompleted();
     }
 }

@@ -3,7 +3,7 @@ using Avalonia.Interactivity;
 using belnenix.Models;
 using System;
 
-namespace belnenix;
+namespace belnenix.Manager;
 
 public partial class CreateApplicantWindow : Window
 {

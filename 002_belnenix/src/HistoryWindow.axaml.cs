@@ -4,7 +4,7 @@ using belnenix.Models;
 using System;
 using System.Linq;
 
-namespace belnenix;
+namespace belnenix.Manager;
 
 public partial class HistoryWindow : Window // Окно истории входа
 {

@@ -4,7 +4,7 @@ using belnenix.Models;
 using System.Linq;
 using System;
 
-namespace belnenix;
+namespace belnenix.Manager;
 
 public partial class ViewApplicantWindow : Window // Окно просмотра для начальника приемной комиссии 
 {

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 
 namespace belnenix.Models;
 
+/// <summary>
+/// Applicant record; Code is entered by staff and separate from the database Id.
+/// </summary>
 public partial class Applicant
 {
     public int Id { get; set; }
@@ -19,6 +22,7 @@ public partial class Applicant
 
     /// <summary>
     /// Optional, so a record may be saved without it.
+    /// Nullable date of birth; the file window prints it in the email block.
     /// </summary>
     public DateTime? Date { get; set; }
 
@@ -30,6 +34,7 @@ public partial class Applicant
 
     /// <summary>
     /// Applications filed by this applicant; empty, not null, for a new record.
+    /// Statements link here through Statement.ApplicantCode.
     /// </summary>
     public virtual ICollection<Statement> Statements { get; set; } = new List<Statement>();
 }

@@ -32,6 +32,16 @@ public partial class DemoCourseworkContext : DbContext
             .UseCollation("rup_RU.utf8")
             .HasPostgresExtension("fuzzystrmatch")
             .HasPostgresExtension("pg_stat_statements");
+
+        modelBuilder.Entity<Statement>(entity =>
+        {
+            entity.HasOne(s => s.ApplicantCodeNavigation).WithMany(a => a.Statements)
+                .HasForeignKey(s => s.ApplicantCode);
+            entity.HasOne(s => s.ApplicantSpecialityNavigation).WithMany(sp => sp.Statements)
+                .HasForeignKey(s => s.ApplicantSpeciality);
+        });
+        modelBuilder.Entity<EmployeesHistory>().Property(h => h.LastLogin).HasColumnType("timestamp without time zone");
+        modelBuilder.Entity<Applicant>().Property(a => a.Date).HasColumnType("date");
         
         OnModelCreatingPartial(modelBuilder);
     }

@@ -1,0 +1,38 @@
+using System.Linq;
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Headless;
+using Avalonia.Interactivity;
+using Avalonia.LogicalTree;
+using belnenix;
+using belnenix.Models;
+using Xunit;
+
+[assembly: AvaloniaTestApplication(typeof(belnenix.Tests.TestApp))]
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace belnenix.Tests;
+
+/// <summary>
+/// Runs the program's own App headless, on the database that db/setup.sh makes.
+/// </summary>
+public static class TestApp
+{
+    public static AppBuilder BuildAvaloniaApp() =>
+        AppBuilder.Configure<App>().UseHeadless(new AvaloniaHeadlessPlatformOptions());
+
+    /// <summary>
+    /// Presses the button whose name or text is given, as a user's click does.
+    /// </summary>
+    public static void Press(Window window, string nameOrText)
+    {
+        var button = window.GetLogicalDescendants().OfType<Button>().First(b =>
+            b.Name == nameOrText || b.Content as string == nameOrText ||
+            (b.Content as TextBlock)?.Text == nameOrText);
+        button.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+    }
+
+    public static T Opened<T>(Window owner) where T : Window => owner.OwnedWindows.OfType<T>().Last();
+
+    public static DemoCourseworkContext Db() => new();
+}
