@@ -19,6 +19,6 @@ read -r version cluster _ < <(pg_lsclusters -h | head -n 1)
 pg_ctlcluster "$version" "$cluster" status >/dev/null 2>&1 || pg_ctlcluster "$version" "$cluster" start
 
 as_postgres psql -q -v ON_ERROR_STOP=1 -c "ALTER USER postgres PASSWORD 'YOUR_PASSWORD'"
-as_postgres dropdb --if-exists demo_coursework
+as_postgres dropdb --if-exists --force demo_coursework
 as_postgres createdb demo_coursework
 as_postgres psql -q -v ON_ERROR_STOP=1 -d demo_coursework < demo_coursework.sql
