@@ -32,6 +32,19 @@ public static class TestApp
         button.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
     }
 
+    /// <summary>
+    /// Types the login and password into a new login window and presses "Вход".
+    /// </summary>
+    public static MainWindow LogIn(string login, string password)
+    {
+        var window = new MainWindow();
+        window.Show();
+        window.LoginTextBox.Text = login;
+        window.PasswordTextBox.Text = password;
+        Press(window, "Вход");
+        return window;
+    }
+
     public static T Opened<T>(Window owner) where T : Window => owner.OwnedWindows.OfType<T>().Last();
 
     public static DemoCourseworkContext Db() => new();

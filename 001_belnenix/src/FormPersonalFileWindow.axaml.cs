@@ -117,7 +117,7 @@ public partial class FormPersonalFileWindow : Window
 
         /// <summary>
         /// Maps true to "Да", false to "Нет" and null to an empty string; the template binds
-        /// PassportBool, not this property.
+        /// this property.
         /// </summary>
         public string Passport => PassportBool.HasValue ? (PassportBool.Value ? "Да" : "Нет") : "";
 
