@@ -68,14 +68,14 @@ INSERT INTO "Employees" ("PositionId", "Firstname", "Lastname", "Patronymic", "L
     (3, 'Олег', 'Смирнов', 'Иванович', 'worker', 'worker', 'worker.png');
 
 INSERT INTO "Specialties" ("Code", "Title", "Places", "EducationForm", "Cost") VALUES
-    ('09.02.07', 'Информационные системы и программирование', 25, 'Очная', 0),
-    ('09.02.06', 'Сетевое и системное администрирование', 20, 'Очная', 120000),
-    ('38.02.01', 'Экономика и бухгалтерский учёт', 15, 'Заочная', 90000);
+    ('ИСП', 'Информационные системы и программирование', 25, 'Очная', 0),
+    ('ССА', 'Сетевое и системное администрирование', 20, 'Очная', 120000),
+    ('ЭБУ', 'Экономика и бухгалтерский учёт', 15, 'Заочная', 90000);
 
 INSERT INTO "Applicants" ("Firstname", "Lastname", "Patronymic", "Code", "Passport", "Date", "Address", "Email", "Phone") VALUES
     ('Иван', 'Петров', 'Алексеевич', 1, '4510 123456', '2007-03-14', 'г. Москва, ул. Ленина, 1', 'petrov@example.com', '+79001234567'),
     ('Мария', 'Кузнецова', 'Дмитриевна', 2, '4511 654321', '2008-07-02', 'г. Тверь, ул. Советская, 5', 'kuznetsova@example.com', '+79007654321');
 
 INSERT INTO "Statements" ("PersonalNumber", "SubmissionDate", "SubmissionTime", "ApplicantCode", "ApplicantSpeciality", "Passport", "Diploma", "Points") VALUES
-    ('09.02.07-1', '2026-06-20', '10:15:00', 1, 1, true, true, 78),
-    ('09.02.06-2', '2026-06-21', '11:40:00', 2, 2, true, false, NULL);
+    ('ИСП-1', '2026-06-20', '10:15:00', 1, 1, true, true, 78),
+    ('ССА-2', '2026-06-21', '11:40:00', 2, 2, true, false, NULL);

@@ -48,14 +48,14 @@ public class AdmissionWindowsTests
         var window = Show(new AcceptStatementWindow());
 
         window.AcceptApplicantComboBox.SelectedItem = applicant.Code.ToString();
-        window.AcceptSpecialtyListBox.SelectedItems!.Add("38.02.01");
-        window.AcceptSpecialtyListBox.SelectedItems.Add("09.02.06");
+        window.AcceptSpecialtyListBox.SelectedItems!.Add("ЭБУ");
+        window.AcceptSpecialtyListBox.SelectedItems.Add("ССА");
         window.PassportCheckBox.IsChecked = true;
         window.PointsTextBox.Text = "много";
         Press(window, "Сформировать заявления");
 
         var saved = Db().Statements.Where(s => s.ApplicantCode == applicant.Id).ToList();
-        Assert.Equal(new[] { $"09.02.06-{applicant.Code}", $"38.02.01-{applicant.Code}" },
+        Assert.Equal(new[] { $"ССА-{applicant.Code}", $"ЭБУ-{applicant.Code}" },
             saved.Select(s => s.PersonalNumber).OrderBy(n => n));
         Assert.All(saved, s =>
         {
@@ -64,13 +64,13 @@ public class AdmissionWindowsTests
             Assert.Null(s.Points);
             Assert.Equal(DateOnly.FromDateTime(DateTime.Now), s.SubmissionDate);
         });
-        var specialtyId = Db().Specialties.Single(s => s.Code == "38.02.01").Id;
+        var specialtyId = Db().Specialties.Single(s => s.Code == "ЭБУ").Id;
         Assert.Contains(saved, s => s.ApplicantSpeciality == specialtyId);
 
         var rows = new FormPersonalFileWindow().StatementListBox.ItemsSource!
             .Cast<FormPersonalFileWindow.StatementPresenter>();
-        Assert.Contains(rows, r => r.PersonalNumber == $"38.02.01-{applicant.Code}"
-                                   && r.ApplicantCode == applicant.Code.ToString() && r.ApplicantSpecialty == "38.02.01");
+        Assert.Contains(rows, r => r.PersonalNumber == $"ЭБУ-{applicant.Code}"
+                                   && r.ApplicantCode == applicant.Code.ToString() && r.ApplicantSpecialty == "ЭБУ");
     }
 
     [AvaloniaFact]
@@ -79,7 +79,7 @@ public class AdmissionWindowsTests
         var before = Db().Statements.Count();
         var window = Show(new AcceptStatementWindow());
 
-        window.AcceptSpecialtyListBox.SelectedItems!.Add("09.02.07");
+        window.AcceptSpecialtyListBox.SelectedItems!.Add("ИСП");
         Press(window, "Сформировать заявления");
 
         Assert.Equal(before, Db().Statements.Count());

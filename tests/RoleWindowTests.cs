@@ -35,14 +35,19 @@ public class RoleWindowTests
     }
 
     [AvaloniaFact]
-    public void ManagerSeesHeaderAndOpensLoginHistory()
+    public void ManagerSeesHeaderAndOpensHistoryAndTheFiveManagerWindows()
     {
         var manager = Opened<ManagerWindow>(LogIn("manager", "manager"));
         Assert.Equal("Морозова Ирина Петровна", manager.FioTextBlock.Text);
         Assert.Equal("Начальник приёмной комиссии", manager.RoleTextBlock.Text);
 
-        Press(manager, "История входов");
+        foreach (var button in new[] { "HistoryButton", "AcceptStatementButton", "CreateApplicantButton",
+                     "FormPersonalFileButton", "LoginHistoryButton", "ViewApplicantButton" })
+            Press(manager, button);
 
-        Assert.IsType<HistoryWindow>(Assert.Single(manager.OwnedWindows));
+        Assert.Equal(new[] { typeof(HistoryWindow), typeof(Manager.AcceptStatementWindow),
+                typeof(Manager.CreateApplicantWindow), typeof(Manager.FormPersonalFileWindow),
+                typeof(Manager.HistoryWindow), typeof(Manager.ViewApplicantWindow) },
+            manager.OwnedWindows.Select(w => w.GetType()));
     }
 }

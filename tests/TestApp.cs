@@ -1,9 +1,11 @@
 using System.Linq;
+using System.Threading;
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Headless;
 using Avalonia.Interactivity;
 using Avalonia.LogicalTree;
+using Avalonia.Threading;
 using belnenix;
 using belnenix.Models;
 using Xunit;
@@ -48,4 +50,22 @@ public static class TestApp
     public static T Opened<T>(Window owner) where T : Window => owner.OwnedWindows.OfType<T>().Last();
 
     public static DemoCourseworkContext Db() => new();
+
+    /// <summary>
+    /// Waits for the message window that Dialog.ShowDialog opens over the owner, closes it with
+    /// its OK button and returns its title and message.
+    /// </summary>
+    public static (string? title, string? message) DialogOver(Window owner)
+    {
+        for (var i = 0; i < 500 && owner.OwnedWindows.Count == 0; i++)
+        {
+            Dispatcher.UIThread.RunJobs();
+            Thread.Sleep(10);
+        }
+        var dialog = owner.OwnedWindows.Single();
+        var message = dialog.GetLogicalDescendants().OfType<TextBlock>().First().Text;
+        Press(dialog, "OK");
+        Assert.Empty(owner.OwnedWindows);
+        return (dialog.Title, message);
+    }
 }

@@ -69,8 +69,8 @@ public partial class AcceptStatementWindow : Window // Панель началь
             return;
         }
 
-        // Проверка AcceptStatementApplicantListComboBox на null
-        if (AcceptStatementApplicantListComboBox.SelectedItem is null)
+        // Проверка GrantSpecialtyApplicantListComboBox на null
+        if (GrantSpecialtyApplicantListComboBox.SelectedItem is null)
         {
             await Dialog.ShowDialog("Ошибка", "Не выбрана специальность", this);
             return;
@@ -105,6 +105,7 @@ public partial class AcceptStatementWindow : Window // Панель началь
     {
         InitializeComponent(); // Инициализация компонента
         LoadComboBoxes(); // Загружаем ComboBox
+        GrantStatementApplicantListComboBox.SelectionChanged += (_, _) => DisplayComboBoxes();
     }
 
     /// <summary>
@@ -130,10 +131,9 @@ public partial class AcceptStatementWindow : Window // Панель началь
         // Если по выбранному id найдено заявление по PersonalNumber, то обновляется ComboBox 
         if (accStudentPer1 != null)
         {
-            // SelectedItem is set to a nullable int while the lists hold strings, so the values
-            // must match an item for the selection to show.
-            AcceptStatementApplicantListComboBox.SelectedItem = accStudentPer1.ApplicantCode;
-            GrantSpecialtyApplicantListComboBox.SelectedItem = accStudentPer1.ApplicantSpeciality;
+            // The lists hold the string form of the nullable ints, so the string form is selected.
+            GrantStatementApplicantListComboBox.SelectedItem = accStudentPer1.ApplicantCode.ToString();
+            GrantSpecialtyApplicantListComboBox.SelectedItem = accStudentPer1.ApplicantSpeciality.ToString();
         }
     }
 }

@@ -7,6 +7,11 @@ namespace belnenix.Manager;
 
 public partial class CreateApplicantWindow : Window
 {
+    public CreateApplicantWindow()
+    {
+        InitializeComponent();
+    }
+
     /// <summary>
     /// Counter shown in the code box after each save; starts at 0, so the first save shows 1.
     /// </summary>

@@ -8,6 +8,12 @@ namespace belnenix.Manager;
 
 public partial class FormPersonalFileWindow : Window
 {
+    public FormPersonalFileWindow()
+    {
+        InitializeComponent();
+        LoadData();
+    }
+
     /// <summary>
     /// Presenter that turns the nullable document flags into "Сдан" or "Не сдан"; new hides the
     /// base members of the same names.

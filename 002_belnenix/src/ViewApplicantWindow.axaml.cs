@@ -8,6 +8,12 @@ namespace belnenix.Manager;
 
 public partial class ViewApplicantWindow : Window // Окно просмотра для начальника приемной комиссии 
 {
+    public ViewApplicantWindow()
+    {
+        InitializeComponent();
+        LoadData();
+    }
+
     /// <summary>
     /// Items have the form "Id - Firstname Lastname Patronymic"; the handler parses the Id before "
     /// - ".
@@ -49,6 +55,7 @@ public partial class ViewApplicantWindow : Window // Окно просмотра
         FIOApplicant.Text = $"{applicant.Lastname} {applicant.Firstname} {applicant.Patronymic}";
         КодTextBlock.Text = $"{applicant.Code}";
         ПаспортTextBlock.Text = $"{applicant.Passport}";
+        DisplayApplicant();
     }
     
     /// <summary>
@@ -56,7 +63,7 @@ public partial class ViewApplicantWindow : Window // Окно просмотра
     /// </summary>
     public void DisplayApplicant() // Показывать данные абитуриента
     {
-        if (Applicant.SelectedItem is null)
+        if (ApplicantsComboBox.SelectedItem is null)
         {
             return;
         }
@@ -65,7 +72,7 @@ public partial class ViewApplicantWindow : Window // Окно просмотра
 
         // First on Statements inside the projection is translated to SQL; an applicant without
         // statements gives a null title.
-        var selectData = db.Applicants.Where(b => Applicant.SelectedItem != null)
+        var selectData = db.Applicants.Where(b => ApplicantsComboBox.SelectedItem != null)
             .Select(b => new
             {
                 b.Id,
@@ -73,7 +80,7 @@ public partial class ViewApplicantWindow : Window // Окно просмотра
                 b.Lastname,
                 b.Patronymic,
                 ApplicantSpeciality = b.Statements.First().ApplicantSpecialityNavigation.Title
-            }).Where(b => b.Id == Convert.ToInt32(Applicant.SelectedItem.ToString().Split(" - ")[0])).FirstOrDefault();
+            }).Where(b => b.Id == Convert.ToInt32(ApplicantsComboBox.SelectedItem.ToString().Split(" - ")[0])).FirstOrDefault();
         
         // With no match each part is null, so the text is just two spaces.
         FIOApplicant.Text = selectData?.Lastname + " " + selectData?.Firstname + " " + selectData?.Patronymic;
