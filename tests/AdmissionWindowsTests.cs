@@ -102,13 +102,16 @@ public class AdmissionWindowsTests
     }
 
     [AvaloniaFact]
-    public void CreateApplicantWithBlankFieldSavesNothingAndStaysOpen()
+    public void CreateApplicantWithBlankFieldOrWordCodeSavesNothingAndStaysOpen()
     {
         var before = Db().Applicants.Count();
         var form = Show(new CreateApplicantWindow());
 
         Fill(form, "Глеб");
         form.AddressTextBox.Text = "  ";
+        Press(form, "SaveButton");
+        form.AddressTextBox.Text = "г. Тула";
+        form.CodeTextBox.Text = "семь";
         Press(form, "SaveButton");
 
         Assert.Equal(before, Db().Applicants.Count());

@@ -25,11 +25,22 @@ public class ManagerWindowsTests
     [AvaloniaFact]
     public void AcceptStatementSelectsTheFoundStatementAndAcceptsIt()
     {
+        var applicant = new Applicant { Firstname = "Олег", Lastname = "Титов", Passport = "4500 1", Address = "г. Омск", Phone = "+7900" };
+        using (var db = Db())
+        {
+            db.Applicants.Add(applicant);
+            db.SaveChanges();
+            // As 001's window writes it: numbered by the Code, ApplicantCode holds the Id.
+            applicant.Code = applicant.Id + 1;
+            db.Statements.Add(new Statement { PersonalNumber = $"ЭБУ-{applicant.Code}", ApplicantCode = applicant.Id, ApplicantSpeciality = 3 });
+            db.SaveChanges();
+        }
         var window = Open<AcceptStatementWindow>("AcceptStatementButton");
 
-        window.GrantStatementApplicantListComboBox.SelectedItem = "2";
+        window.GrantStatementApplicantListComboBox.SelectedItem = applicant.Id.ToString();
 
-        Assert.Equal("2", window.GrantSpecialtyApplicantListComboBox.SelectedItem);
+        Assert.Equal(applicant.Id.ToString(), window.GrantStatementApplicantListComboBox.SelectedItem);
+        Assert.Equal("3", window.GrantSpecialtyApplicantListComboBox.SelectedItem);
         Press(window, "Принять заявление");
         Assert.Equal(("Успешно", "Статус заявления принят"), DialogOver(window));
     }
@@ -76,15 +87,23 @@ public class ManagerWindowsTests
     }
 
     [AvaloniaFact]
-    public void CreateApplicantStopsAtAnEmptyFirstName()
+    public void CreateApplicantStopsAtAnEmptyFirstNameAWordCodeOrAnUnreadableDate()
     {
         var before = Db().Applicants.Count();
         var form = Open<CreateApplicantWindow>("CreateApplicantButton");
 
         Fill(form, "", "5555");
         Press(form, "Создать");
-
         Assert.Equal(("Ошибка", "Пожалуйста,введите имя"), DialogOver(form));
+
+        Fill(form, "Вера", "пять");
+        Press(form, "Создать");
+        Assert.Equal(("Ошибка", "Пожалуйста, введите код"), DialogOver(form));
+
+        Fill(form, "Вера", "5555");
+        form.DateTextBox.Text = "вчера";
+        Press(form, "Создать");
+        Assert.Equal(("Ошибка", "Пожалуйста, введите дату"), DialogOver(form));
         Assert.Equal(before, Db().Applicants.Count());
     }
 

@@ -34,9 +34,11 @@ public partial class CreateApplicantWindow : Window
                 string.IsNullOrWhiteSpace(PassportTextBox.Text) ||
                 string.IsNullOrWhiteSpace(AddressTextBox.Text) ||
                 string.IsNullOrWhiteSpace(EmailTextBox.Text) ||
-                string.IsNullOrWhiteSpace(PhoneNumberTextBox.Text))
+                string.IsNullOrWhiteSpace(PhoneNumberTextBox.Text) ||
+                !int.TryParse(CodeTextBox.Text, out var code))
             {
-                // Any blank field or missing date leaves the window open and saves nothing.
+                // Any blank field, missing date or code that is not a number leaves the window open
+                // and saves nothing.
                 return;
             }
             // Code comes from the text box as edited, not from code_prew.
@@ -46,7 +48,7 @@ public partial class CreateApplicantWindow : Window
                 Lastname = LastNameTextBox.Text,
                 Patronymic = PatronymicTextBox.Text,
                 Date = DatePicker.SelectedDate?.DateTime,
-                Code = int.Parse(CodeTextBox.Text),
+                Code = code,
                 Passport = PassportTextBox.Text,
                 Email = EmailTextBox.Text,
                 Phone = PhoneNumberTextBox.Text,

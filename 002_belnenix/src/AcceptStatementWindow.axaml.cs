@@ -23,9 +23,8 @@ public partial class AcceptStatementWindow : Window // Панель началь
     /// </summary>
     public void LoadComboBoxes() // Загрузка ComboBox
     {
-        // A fresh context is created per call and not disposed; each call reads the current
-        // database state.
-        var db = new DemoCourseworkContext(); // Подключение базы данных
+        // A fresh context is created per call; each call reads the current database state.
+        using var db = new DemoCourseworkContext(); // Подключение базы данных
         
         // Массив типа string
         var statementsData = db.Statements
@@ -59,7 +58,7 @@ public partial class AcceptStatementWindow : Window // Панель началь
     /// </summary>
     public async void AcceptStatementButton_OnClick(object sender, RoutedEventArgs e) // Принять заявление
     {
-        var db = new DemoCourseworkContext(); // Подключение базы данных
+        using var db = new DemoCourseworkContext(); // Подключение базы данных
         
         // Проверка GrantStatementApplicantListComboBox на null
         if (GrantStatementApplicantListComboBox.SelectedItem is null)
@@ -79,14 +78,13 @@ public partial class AcceptStatementWindow : Window // Панель началь
         // Указываем id 
         var accStudentPer = GrantStatementApplicantListComboBox.SelectedItem.ToString().Split(" - ")[0];
         
-        // Ищем заявление в БД по PersonalNumber
-        var accStudentPer2 = db.Statements.FirstOrDefault(l => l.PersonalNumber.Contains(accStudentPer));
+        // Ищем заявление в БД по ApplicantCode
+        var accStudentPer2 = db.Statements.FirstOrDefault(l => l.ApplicantCode.ToString() == accStudentPer);
         
         // Проверка на null
         if (accStudentPer2 == null)
         {
-            // Shown when no statement's PersonalNumber contains the selected text; Contains is a
-            // substring match, so "12" also matches "312".
+            // Shown when no statement has the selected applicant code.
             await Dialog.ShowDialog("Ошибка", "Статус заявки не проверен", this);
             return;
         }
@@ -119,16 +117,15 @@ public partial class AcceptStatementWindow : Window // Панель началь
             return; 
         }
 
-        var db = new DemoCourseworkContext(); // Подключение базы данных
+        using var db = new DemoCourseworkContext(); // Подключение базы данных
 
         // The selected text is computed inside the query expression, so it is read when the query
         // runs.
         var accStudentPer1 = db.Statements
             .FirstOrDefault(acc =>
-                acc.PersonalNumber
-                    .Contains(GrantStatementApplicantListComboBox.SelectedItem.ToString().Split(" - ")[0]));
+                acc.ApplicantCode.ToString() == GrantStatementApplicantListComboBox.SelectedItem.ToString().Split(" - ")[0]);
         
-        // Если по выбранному id найдено заявление по PersonalNumber, то обновляется ComboBox 
+        // Если по выбранному id найдено заявление по ApplicantCode, то обновляется ComboBox 
         if (accStudentPer1 != null)
         {
             // The lists hold the string form of the nullable ints, so the string form is selected.

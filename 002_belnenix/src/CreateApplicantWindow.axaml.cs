@@ -22,7 +22,7 @@ public partial class CreateApplicantWindow : Window
     /// </summary>
     public async void CreateApplicant_OnClick(object sender, RoutedEventArgs e) // Создание заявки
     {
-        var context = new DemoCourseworkContext(); // Подключение базы данных
+        using var context = new DemoCourseworkContext(); // Подключение базы данных
         
         // Проверка имени на null
         if (FirstnameTextBox.Text.Length == 0 || FirstnameTextBox.Text.Length < 2)
@@ -41,17 +41,17 @@ public partial class CreateApplicantWindow : Window
         }
         
         // Проверка отчества на null
-        if (PatronymicTextBox.Text.Length == 0 || PatronymicTextBox.Text.Length < 8)
+        if (PatronymicTextBox.Text.Length == 0 || PatronymicTextBox.Text.Length < 2)
         {
-            // Patronymic needs at least 8 characters, though the model allows it to be null.
+            // Patronymic needs at least 2 characters, though the model allows it to be null.
             await Dialog.ShowDialog("Ошибка", "Пожалуйста, введите отчество", this);
             return;   
         }
         
         // Проверка кода на null
-        if (CodeMaskedTextBox.Text.Length == 0 || CodeMaskedTextBox.Text.Length < 3)   
+        if (CodeMaskedTextBox.Text.Length == 0 || CodeMaskedTextBox.Text.Length < 3 || !int.TryParse(CodeMaskedTextBox.Text, out var code))   
         {
-            // Code needs at least 3 characters; Convert.ToInt32 below throws on non-numeric text.
+            // Code needs at least 3 characters and must be a whole number.
             await Dialog.ShowDialog("Ошибка", "Пожалуйста, введите код", this);
             return;   
         }
@@ -64,10 +64,9 @@ public partial class CreateApplicantWindow : Window
         }
         
         // Проверка даты r на null
-        if (DateTextBox.Text.Length == 0)
+        if (DateTextBox.Text.Length == 0 || !DateTime.TryParse(DateTextBox.Text, out var date))
         {
-            // Only emptiness is checked; Convert.ToDateTime throws on text it cannot parse with
-            // the current culture.
+            // The date must be readable in the current culture.
             await Dialog.ShowDialog("Ошибка", "Пожалуйста, введите дату", this);
             return;   
         }
@@ -99,9 +98,9 @@ public partial class CreateApplicantWindow : Window
             Lastname = LastnameTextBox.Text,
             Patronymic = PatronymicTextBox.Text,
 
-            Code = Convert.ToInt32(CodeMaskedTextBox.Text),
+            Code = code,
             Passport = PassportTextBox.Text,
-            Date = Convert.ToDateTime(DateTextBox.Text),
+            Date = date,
             
             Address = AddressTextBox.Text,
             Email = EmailTextBox.Text,

@@ -48,7 +48,7 @@ public partial class FormPersonalFileWindow : Window
     /// </summary>
     public void LoadData() // Загрузка информации
     {
-        var db = new DemoCourseworkContext(); // Подключение бд
+        using var db = new DemoCourseworkContext(); // Подключение бд
         // Example: applicant 5 Ivanov Ivan Ivanovich becomes "5 - Ivanov Ivan Ivanovich".
         ApplicantCodeListComboBox.ItemsSource = db.Applicants.Select(x => $"{x.Id} - {x.Lastname} {x.Firstname} {x.Patronymic}").ToList(); // Массив ApplicantCodeListComboBox
         PersApplicantCodeListComboBox.ItemsSource = db.Specialties.Select(x => $"{x.Title} - {x.Code}").ToList(); // Массив PersApplicantCodeListComboBox
@@ -56,7 +56,7 @@ public partial class FormPersonalFileWindow : Window
 
     public void ApplicantCodeListComboBox_OnSelectionChanged(object sender, RoutedEventArgs e) // Таблица информации абитуриента (комиссии)
     {
-        var db = new DemoCourseworkContext(); // Подключение бд
+        using var db = new DemoCourseworkContext(); // Подключение бд
         // Takes the first statement of the selected applicant; Convert.ToInt32 throws if the item
         // text before " - " is not a number.
         var perdata = db.Statements.Where(b => ApplicantCodeListComboBox.SelectedItem != null &&

@@ -33,7 +33,7 @@ public partial class HistoryWindow : Window // Окно истории вход�
     /// </summary>
     private void LoadData() // Загрузка информации
     {
-        var db = new DemoCourseworkContext(); // Подключение бд
+        using var db = new DemoCourseworkContext(); // Подключение бд
         
         var historydata = db.EmployeesHistories // Таблиа истории входов
             .Select(x => new HistoryPresenter()
@@ -62,7 +62,7 @@ public partial class HistoryWindow : Window // Окно истории вход�
         if(LoginComboBox.SelectedItem is null)
             return;
         
-        var db = new DemoCourseworkContext(); // Подключение бд
+        using var db = new DemoCourseworkContext(); // Подключение бд
         
         // The Where runs after the projection, on Employee.Login; the null branch is never taken
         // after the check above.
@@ -82,7 +82,7 @@ public partial class HistoryWindow : Window // Окно истории вход�
     /// </summary>
     public void DateComboBox_OnSelectionChanged(object? sender, RoutedEventArgs e) // Обновление данных входов
     {
-        var db = new DemoCourseworkContext(); // Подключение бд
+        using var db = new DemoCourseworkContext(); // Подключение бд
         
         if (LoginComboBox.SelectedItem is null || DateComboBox.SelectedItem is null)
             return;

@@ -20,7 +20,7 @@ public partial class ViewApplicantWindow : Window // Окно просмотра
     /// </summary>
     public void LoadData() // Загрузка информации
     {
-        var db = new DemoCourseworkContext(); // Подключение бд
+        using var db = new DemoCourseworkContext(); // Подключение бд
         ApplicantsComboBox.ItemsSource = db.Applicants.Select(x => $"{x.Id} - {x.Firstname} {x.Lastname} {x.Patronymic}").ToList(); // Массив ApplicantsComboBox
     }
     
@@ -34,7 +34,7 @@ public partial class ViewApplicantWindow : Window // Окно просмотра
             return;
         }
 
-        var db = new DemoCourseworkContext(); // Подключение бд
+        using var db = new DemoCourseworkContext(); // Подключение бд
         
         var applicant = db.Applicants
             .Where(a => a.Id == Convert.ToInt32(ApplicantsComboBox.SelectedItem.ToString().Split(" - ")[0]))
@@ -68,7 +68,7 @@ public partial class ViewApplicantWindow : Window // Окно просмотра
             return;
         }
         
-        var db = new DemoCourseworkContext(); // Подключение бд
+        using var db = new DemoCourseworkContext(); // Подключение бд
 
         // First on Statements inside the projection is translated to SQL; an applicant without
         // statements gives a null title.

@@ -15,7 +15,7 @@ public partial class VolunteerWindow : Window // Окно волонтера
     {
         InitializeComponent();
 
-        var db = new DemoCourseworkContext(); // Подключение БД
+        using var db = new DemoCourseworkContext(); // Подключение БД
         
         // Таблица заявлений абитуриентов
         VolunteersDataGrid.ItemsSource = db.Statements

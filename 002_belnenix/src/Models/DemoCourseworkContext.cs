@@ -29,7 +29,7 @@ public partial class DemoCourseworkContext : DbContext
     {
         // Collation and extensions are part of the model and show up in migrations built from it.
         modelBuilder
-            .UseCollation("rup_RU.utf8")
+            .UseCollation("ru_RU.utf8")
             .HasPostgresExtension("fuzzystrmatch")
             .HasPostgresExtension("pg_stat_statements");
 

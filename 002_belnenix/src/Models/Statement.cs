@@ -9,9 +9,6 @@ public class Statement
 {
     public int Id { get; set; }
 
-    /// <summary>
-    /// Matched by substring in the accept window.
-    /// </summary>
     public string? PersonalNumber { get; set; }
 
     public DateOnly? SubmissionDate { get; set; }
