@@ -21,7 +21,6 @@ public partial class AcceptStatementWindow : Window
     //конструкторы
     public AcceptStatementWindow()
     {
-        using var db = new DemoCourseworkContext();
         InitializeComponent();
         DisplayComboBoxes();
     }

@@ -51,9 +51,7 @@ public partial class FormPersonalFileWindow : Window
                                      SubmissionDate = s.SubmissionDate,
                                      SubmissionTime = s.SubmissionTime,
                                      ApplicantCode = s.ApplicantCodeNavigation.Code.ToString(),
-                                     ApplicantSpecialty =
-                                                                          s.ApplicantSpecialityNavigation.Code
-                                                                           .ToString(),
+                                     ApplicantSpecialty = s.ApplicantSpecialityNavigation.Code,
                                      PassportBool = s.Passport,
                                      DiplomaBool = s.Diploma,
                                      Points = s.Points,

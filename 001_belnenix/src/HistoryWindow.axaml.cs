@@ -37,18 +37,17 @@ public partial class HistoryWindow : Window
 
         LoginComboBox.ItemsSource = dataSourceHistory.Select(it => it.Login).Distinct().ToList();
         // Entries with a full timestamp are kept distinct, so one day can appear several times.
-        // Picking any of them filters by calendar day only, through .Date in DisplayServices.
+        // Picking any of them filters by calendar day only, through .Date in DisplayHistory.
         DateComboBox.ItemsSource = dataSourceHistory.Select(it => it.LastLogin).Where(it => it != null).Distinct().ToList();
         HistoryListBox.ItemsSource = history; 
-        DisplayServices();
+        DisplayHistory();
 
 
     }
 
 
-    private void DisplayServices()
+    private void DisplayHistory()
     {
-        DateTime selectedDate;
         List<HistoryPresenter>? filteredList = dataSourceHistory;
 
         if (LoginComboBox.SelectedItem is string selectedLogin)
@@ -56,9 +55,8 @@ public partial class HistoryWindow : Window
             filteredList = filteredList.Where(it => it.Login == selectedLogin).ToList();
         }
 
-        if (DateComboBox.SelectedItem is DateTime)
+        if (DateComboBox.SelectedItem is DateTime selectedDate)
         {
-            selectedDate = (DateTime)DateComboBox.SelectedItem;
             // Null LastLogin rows are dropped here because they can never match a chosen day.
             filteredList = filteredList.Where(it => it.LastLogin != null && it.LastLogin.Value.Date == selectedDate.Date).ToList();
         }
@@ -96,11 +94,11 @@ public partial class HistoryWindow : Window
 
     public void LoginComboBox_OnSelectionChanged(object sender, RoutedEventArgs e)
     {
-        DisplayServices();
+        DisplayHistory();
     }
 
     public void DateComboBox_OnSelectionChanged(object sender, RoutedEventArgs e)
     {
-        DisplayServices();
+        DisplayHistory();
     }
 }

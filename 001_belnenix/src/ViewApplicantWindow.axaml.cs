@@ -18,12 +18,9 @@ public partial class ViewApplicantWindow : Window
     public ViewApplicantWindow()
     {
         InitializeComponent();
-        using (var context = new DemoCourseworkContext())
-        {
-            // The list is filled here, before the window is shown, so it never opens empty while
-            // rows exist.
-            DisplayApplicant();
-        }
+        // The list is filled here, before the window is shown, so it never opens empty while
+        // rows exist.
+        DisplayApplicant();
     }
 
     private List<Applicant> dataSourceApplicants;
@@ -56,10 +53,9 @@ public partial class ViewApplicantWindow : Window
     public void DisplayApplicant()
     {
         LoadData();
-        var dataSource = dataSourceApplicants;
         // Assigning a fresh list replaces the whole ListBox contents, so an empty table shows an
         // empty list.
-        ApplicantListBox.ItemsSource = dataSource;
+        ApplicantListBox.ItemsSource = dataSourceApplicants;
     }
 
     private async void CreateApplicantWindowButton_OnClick(object? sender, RoutedEventArgs e)

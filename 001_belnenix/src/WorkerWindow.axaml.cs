@@ -40,7 +40,7 @@ public partial class WorkerWindow : Window
 
     private void FormPersonalFile_OnClick(object sender, RoutedEventArgs e)
     {
-        var acceptStatementWindow = new FormPersonalFileWindow();
-        acceptStatementWindow.ShowDialog(this);
+        var formPersonalFileWindow = new FormPersonalFileWindow();
+        formPersonalFileWindow.ShowDialog(this);
     }
 }
