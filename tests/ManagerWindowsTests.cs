@@ -124,13 +124,13 @@ public class ManagerWindowsTests
         window.ApplicantCodeListComboBox.SelectedItem = "1 - Петров Иван Алексеевич";
         Assert.StartsWith("ИСП-1 - ", window.PersonalNumberTextBlock.Text);
         Assert.Equal("Петров Иван Алексеевич", window.ApplicantFullNameTextBlock.Text);
-        Assert.Equal("Информационные системы и программирование", window.PhoneTextBlock.Text);
+        Assert.Equal("Информационные системы и программирование", window.SpecialtyTextBlock.Text);
         Assert.Equal("Сдан", window.DiplomaBoolTextBlock.Text);
 
         window.ApplicantCodeListComboBox.SelectedItem = window.ApplicantCodeListComboBox.Items
             .Cast<string>().Last(i => i.EndsWith("Пустова Нина "));
         Assert.Equal("Ожидает ввода...", window.PersonalNumberTextBlock.Text);
-        Assert.Equal("Ожидает ввода...", window.PhoneTextBlock.Text);
+        Assert.Equal("Ожидает ввода...", window.SpecialtyTextBlock.Text);
         Assert.Equal("Не сдан", window.DiplomaBoolTextBlock.Text);
     }
 

@@ -76,13 +76,13 @@ public partial class AcceptStatementWindow : Window // Панель началь
         }
 
         // Указываем id 
-        var accStudentPer = GrantStatementApplicantListComboBox.SelectedItem.ToString().Split(" - ")[0];
+        var selectedApplicantCode = GrantStatementApplicantListComboBox.SelectedItem.ToString().Split(" - ")[0];
         
         // Ищем заявление в БД по ApplicantCode
-        var accStudentPer2 = db.Statements.FirstOrDefault(l => l.ApplicantCode.ToString() == accStudentPer);
+        var statement = db.Statements.FirstOrDefault(l => l.ApplicantCode.ToString() == selectedApplicantCode);
         
         // Проверка на null
-        if (accStudentPer2 == null)
+        if (statement == null)
         {
             // Shown when no statement has the selected applicant code.
             await Dialog.ShowDialog("Ошибка", "Статус заявки не проверен", this);
@@ -121,16 +121,16 @@ public partial class AcceptStatementWindow : Window // Панель началь
 
         // The selected text is computed inside the query expression, so it is read when the query
         // runs.
-        var accStudentPer1 = db.Statements
+        var statement = db.Statements
             .FirstOrDefault(acc =>
                 acc.ApplicantCode.ToString() == GrantStatementApplicantListComboBox.SelectedItem.ToString().Split(" - ")[0]);
         
         // Если по выбранному id найдено заявление по ApplicantCode, то обновляется ComboBox 
-        if (accStudentPer1 != null)
+        if (statement != null)
         {
             // The lists hold the string form of the nullable ints, so the string form is selected.
-            GrantStatementApplicantListComboBox.SelectedItem = accStudentPer1.ApplicantCode.ToString();
-            GrantSpecialtyApplicantListComboBox.SelectedItem = accStudentPer1.ApplicantSpeciality.ToString();
+            GrantStatementApplicantListComboBox.SelectedItem = statement.ApplicantCode.ToString();
+            GrantSpecialtyApplicantListComboBox.SelectedItem = statement.ApplicantSpeciality.ToString();
         }
     }
 }

@@ -26,7 +26,7 @@ public partial class App : Application // Статусы приложения
             var mainWindow = new MainWindow();
             // The same window is stored in DataTransfer and set on the lifetime so other code can
             // reach it.
-            DataTransfer.MainWindow = DataTransfer.DesktopLifetime.MainWindow = mainWindow;
+            DataTransfer.MainWindow = mainWindow;
             desktop.MainWindow = mainWindow;
         }
 

@@ -63,7 +63,7 @@ public partial class CreateApplicantWindow : Window
             return;   
         }
         
-        // Проверка даты r на null
+        // Проверка даты на null
         if (DateTextBox.Text.Length == 0 || !DateTime.TryParse(DateTextBox.Text, out var date))
         {
             // The date must be readable in the current culture.

@@ -36,10 +36,6 @@ public partial class FormPersonalFileWindow : Window
 
         public new string Diploma => // Строчное значение
             DiplomaBool == true ? "Сдан" : "Не сдан";
-
-        public StatementPresenter()
-        {
-        }
     }
 
     /// <summary>
@@ -51,7 +47,7 @@ public partial class FormPersonalFileWindow : Window
         using var db = new DemoCourseworkContext(); // Подключение бд
         // Example: applicant 5 Ivanov Ivan Ivanovich becomes "5 - Ivanov Ivan Ivanovich".
         ApplicantCodeListComboBox.ItemsSource = db.Applicants.Select(x => $"{x.Id} - {x.Lastname} {x.Firstname} {x.Patronymic}").ToList(); // Массив ApplicantCodeListComboBox
-        PersApplicantCodeListComboBox.ItemsSource = db.Specialties.Select(x => $"{x.Title} - {x.Code}").ToList(); // Массив PersApplicantCodeListComboBox
+        SpecialtyListComboBox.ItemsSource = db.Specialties.Select(x => $"{x.Title} - {x.Code}").ToList(); // Массив SpecialtyListComboBox
     }
 
     public void ApplicantCodeListComboBox_OnSelectionChanged(object sender, RoutedEventArgs e) // Таблица информации абитуриента (комиссии)
@@ -81,13 +77,11 @@ public partial class FormPersonalFileWindow : Window
         // Each field falls back to "Ожидает ввода..." when no statement is found.
         PersonalNumberTextBlock.Text = perdata != null ? $"{perdata.PersonalNumber} - {perdata.SubmissionDate} {perdata.SubmissionTime}" : "Ожидает ввода...";
         ApplicantFullNameTextBlock.Text = perdata != null ? $"{perdata.Lastname} {perdata.Firstname} {perdata.Patronymic}" : "Ожидает ввода...";
-        PasportTextBlock.Text = perdata != null ? $"Код - {perdata.ApplicantCode}, Паспорт - {perdata.Passport}" : "Ожидает ввода...";
-        AdressTextBlock.Text = perdata != null ? $"{perdata.Email} - {perdata.Phone}" : "Ожидает ввода...";
-        // Text block names and shown values differ: this one gets the address, the next ones get
-        // date and specialty.
-        ApplicantBirthdateTextBlock.Text = perdata?.Address ?? "Ожидает ввода...";
-        EmailTextBlock.Text = perdata != null ? $"{perdata.Date}" : "Ожидает ввода...";
-        PhoneTextBlock.Text = perdata?.ApplicantSpeciality ?? "Ожидает ввода...";
+        PassportTextBlock.Text = perdata != null ? $"Код - {perdata.ApplicantCode}, Паспорт - {perdata.Passport}" : "Ожидает ввода...";
+        EmailAndPhoneTextBlock.Text = perdata != null ? $"{perdata.Email} - {perdata.Phone}" : "Ожидает ввода...";
+        AddressTextBlock.Text = perdata?.Address ?? "Ожидает ввода...";
+        BirthdateTextBlock.Text = perdata != null ? $"{perdata.Date}" : "Ожидает ввода...";
+        SpecialtyTextBlock.Text = perdata?.ApplicantSpeciality ?? "Ожидает ввода...";
         // ?? binds tighter than ?:, so a missing row or null flag reads as false.
         PassportBoolTextBlock.Text = perdata?.PassportBool ?? false ? "Сдан" : "Не сдан";
         DiplomaBoolTextBlock.Text = perdata?.DiplomaBool ?? false ? "Сдан" : "Не сдан";

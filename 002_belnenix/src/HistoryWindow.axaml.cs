@@ -48,9 +48,9 @@ public partial class HistoryWindow : Window // Окно истории вход�
         DateComboBox.ItemsSource = historydata.Select(x => x.LastLogin).Distinct(); // Массив DateComboBox
 
         // Shows the result of the first row read, before any filter is chosen.
-        var editData = historydata.FirstOrDefault(); // Отображение историй с пройденным входом
+        var firstEntry = historydata.FirstOrDefault(); // Отображение историй с пройденным входом
 
-        SuccessLoginTextBlock.Text = editData?.SuccessLogin ?? "Ожидает ввода...";
+        SuccessLoginTextBlock.Text = firstEntry?.SuccessLogin ?? "Ожидает ввода...";
     }
     
     /// <summary>
@@ -109,6 +109,6 @@ public partial class HistoryWindow : Window // Окно истории вход�
     public HistoryWindow() // Окно истории входов
     {
         InitializeComponent(); // Инициализация компонента
-        this.LoadData();
+        LoadData();
     }
 }
